@@ -11,7 +11,7 @@ namespace CreateProjectCore
     /// Builds a Civil 3D project folder from the installed template and handles its sheet-set
     /// files.
     /// </summary>
-    class Civil3DProject
+    public class Civil3DProject
     {
         /// <summary>
         /// The install directory is read once when the class is first used, so a later change to
