@@ -17,7 +17,7 @@ namespace CreateProjectCore
         /// The install directory is read once when the class is first used, so a later change to
         /// that setting is not picked up in the same process.
         /// </summary>
-        private static readonly string installDirectory = Path.Combine(new string[] { FDOT2027C3DEnvironment.LocalDirectoryReg });
+        private static readonly string installDirectory = Path.Combine(FDOT2027C3DEnvironment.LocalDirectoryReg);
         public static void CreateCivil3DProject(string projectDirectoryPath)
         {
             string TemplateDir = Path.Combine(installDirectory, "FDOT Project Template");
