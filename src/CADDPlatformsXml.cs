@@ -59,7 +59,7 @@ namespace CreateProjectCore
             // The resource name is the assembly name, a dot, then CADDPlatforms.xml, so the XML
             // must be embedded at the project root; if it is absent the stream is null and
             // Deserialize throws.
-            using var stream = assem.GetManifestResourceStream($"{assem.GetName().Name}." + "CADDPlatforms.xml");
+            using var stream = assem.GetManifestResourceStream($"{assem.GetName().Name}.CADDPlatforms.xml");
 
             var serializer = new XmlSerializer(typeof(CADDPlatformsXml));
             caddPlatformsXml = (CADDPlatformsXml)serializer.Deserialize(stream);
