@@ -224,14 +224,14 @@ namespace CreateProjectCore
         /// Splits an 11-character project number into its parts by position; for 12345678901 this
         /// gives item 123456, segment 7, group 8, type 9 and seq 01.
         /// </summary>
-        private static string CreateJsonString(string folderName)
+        private static string CreateJsonString(string financialProjectNumber)
         {
-            string item = folderName.Substring(0, 6);
-            string segment = folderName.Substring(6, 1);
-            string group = folderName.Substring(7, 1);
-            string type = folderName.Substring(8, 1);
+            string item = financialProjectNumber.Substring(0, 6);
+            string segment = financialProjectNumber.Substring(6, 1);
+            string group = financialProjectNumber.Substring(7, 1);
+            string type = financialProjectNumber.Substring(8, 1);
             // Only the first 11 characters are used; anything after them is ignored.
-            string seq = folderName.Substring(9, 2);
+            string seq = financialProjectNumber.Substring(9, 2);
 
             // The parts are put in the string as they are, with no escaping, so a quote in the
             // input would break the JSON.
