@@ -39,22 +39,22 @@ namespace CreateProjectCore
             try
             {
                 //put the dst files into an array
-                string[] imageVarFiles = new string[5];
+                string[] sheetSetFiles = new string[5];
                 int arrayIndex = 0;
                 // The sheet-set templates are expected in a Data subfolder of the project; a
                 // missing folder throws DirectoryNotFoundException, which is caught below.
                 var sheetSetTemplateFolder = new DirectoryInfo(projectDirectoryPath + "\\Data");
-                foreach (var imageVar in sheetSetTemplateFolder.EnumerateFiles("*.dst"))
+                foreach (var sheetSetFile in sheetSetTemplateFolder.EnumerateFiles("*.dst"))
                 {
                     // Names are compared exactly, including case and the spelling ARCHTECTURAL, so
                     // a file named any other way is skipped.
-                    if (imageVar.Name == "FDOT ARCHTECTURAL.dst" ||
-                        imageVar.Name == "FDOT GEOLOGIST.dst" ||
-                        imageVar.Name == "FDOT LANDSCAPE ARCHITECT.dst" ||
-                        imageVar.Name == "FDOT MASTER SHEET SET TEMPLATE.dst" ||
-                        imageVar.Name == "FDOT SURVEYING.dst")
+                    if (sheetSetFile.Name == "FDOT ARCHTECTURAL.dst" ||
+                        sheetSetFile.Name == "FDOT GEOLOGIST.dst" ||
+                        sheetSetFile.Name == "FDOT LANDSCAPE ARCHITECT.dst" ||
+                        sheetSetFile.Name == "FDOT MASTER SHEET SET TEMPLATE.dst" ||
+                        sheetSetFile.Name == "FDOT SURVEYING.dst")
                     {
-                        imageVarFiles[arrayIndex] = imageVar.FullName;
+                        sheetSetFiles[arrayIndex] = sheetSetFile.FullName;
                         arrayIndex += 1;
                     }
                 }
